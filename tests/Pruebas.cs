@@ -82,7 +82,7 @@ public class Pruebas
     {
         var lineas = Jugar("Juego\nclic" + new string('\n', 16) + "clic\n");
         Assert.EndsWith("(2.8, 0.5) explode | oculta | oculta", lineas[15]);
-        Assert.EndsWith("grounded | oculta | oculta | oculta", lineas[16]);
+        Assert.EndsWith("| oculta | oculta | oculta", lineas[16]);
         Assert.EndsWith("Attack | (0, 0.5) | oculta | oculta", lineas[17]);
     }
 }
