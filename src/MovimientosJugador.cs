@@ -9,7 +9,7 @@ public class MovimientosJugador : MonoBehaviour {
     private Rigidbody2D cuerpo;
     private Animator animacion;
     private BoxCollider2D boxCollider;
-    private float tiempodesaloenpared;
+    private float tiempodesaltoenpared;
     private float horizontalInput;
 
     private void Awake()
@@ -35,7 +35,7 @@ public class MovimientosJugador : MonoBehaviour {
 
         // Right after a wall jump, input, gravity changes and jumping are skipped for 0.2 seconds
         // so the jump velocity is not overwritten.
-        if (tiempodesaloenpared > .2)
+        if (tiempodesaltoenpared > .2)
         {
             cuerpo.velocity = new Vector2(horizontalInput * velocidad, cuerpo.velocity.y);
 
@@ -53,7 +53,7 @@ public class MovimientosJugador : MonoBehaviour {
                 Saltar();
         }
         else
-            tiempodesaloenpared += Time.deltaTime;
+            tiempodesaltoenpared += Time.deltaTime;
     }
 
     private void Saltar()
@@ -75,7 +75,7 @@ public class MovimientosJugador : MonoBehaviour {
             else
                 cuerpo.velocity = new Vector2(-Mathf.Sign(transform.localScale.x) * 3, 6);
             // Restarting the timer starts the 0.2 second lockout checked in Update.
-            tiempodesaloenpared = 0;
+            tiempodesaltoenpared = 0;
         
         }
 
