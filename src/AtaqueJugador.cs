@@ -6,7 +6,7 @@ public class AtaqueJugador : MonoBehaviour {
     [SerializeField] private GameObject[] vara;
 
     private Animator animacion;
-    private MovimientosJugador MovimientosJugador;
+    private MovimientosJugador movimientosJugador;
     /// <summary>
     /// Starts at infinity so the first click can attack without waiting tiempoataque.
     /// </summary>
@@ -15,12 +15,12 @@ public class AtaqueJugador : MonoBehaviour {
     private void Awake()
     {
        animacion = GetComponent<Animator>(); 
-       MovimientosJugador = GetComponent<MovimientosJugador>();
+       movimientosJugador = GetComponent<MovimientosJugador>();
     }
 
     void Update()
     {
-        if (Input.GetMouseButton(0) && temporizador > tiempoataque && MovimientosJugador.puedeAtacar())
+        if (Input.GetMouseButton(0) && temporizador > tiempoataque && movimientosJugador.puedeAtacar())
         {
             atacar();
         }
